@@ -99,9 +99,10 @@ public class PlayerController : MonoBehaviour
         trac[0].GetComponent<Renderer>().material.mainTextureOffset = new Vector2(r / 2000f, 0);
         trac[1].GetComponent<Renderer>().material.mainTextureOffset = new Vector2(l / 2000f, 0);
 
+        // The first half of Wheels are the right wheels, the rest the left, as in WheelR and WheelL.
         for (int i = 0; i < Wheels.Length; i++)
         {
-            Wheels[i].localRotation = Quaternion.Euler(r * 3, 0, 0);
+            Wheels[i].localRotation = Quaternion.Euler((i < Wheels.Length / 2 ? r : l) * 3, 0, 0);
         }
     }
 
