@@ -102,7 +102,7 @@ public class MM : MonoBehaviour
         //change level on level 1 (Game scene)
         PlayerPrefs.SetInt("curr_car", curr_Tank);
         Application.LoadLevel(1);
-        (FindObjectOfType(typeof(LANRIDORFlurry)) as LANRIDORFlurry).pSetEventStr("Tap Play Game");
+        FindObjectOfType<LANRIDORFlurry>().pSetEventStr("Tap Play Game");
     }
 
     public void Display()// show amount of the money
