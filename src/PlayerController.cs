@@ -69,14 +69,14 @@ public class PlayerController : MonoBehaviour
 
         foreach (WheelCollider whl in WheelR)
         {
-            whl.brakeTorque = 000;
+            whl.brakeTorque = 0;
 
             whl.motorTorque = R * k1 * 100;
         }
 
         foreach (WheelCollider whl in WheelL)
         {
-            whl.brakeTorque = 000;
+            whl.brakeTorque = 0;
             whl.motorTorque = L * k2 * 100;
         }
         // With both sticks released the body stops at once and angular drag is raised, so the tank
