@@ -11,17 +11,15 @@ namespace UnityEngine
     {
         public string name;
 
-        // An active object of the loaded level holding a component of type t.
-        public static Object FindObjectOfType(Type t)
+        // An active object of the loaded level holding a component of type T.
+        public static T FindObjectOfType<T>() where T : Object
         {
             foreach (var g in GameObject.all)
                 if (g.activeSelf)
                     foreach (var c in g.components)
-                        if (t.IsInstanceOfType(c)) return c;
+                        if (c is T found) return found;
             return null;
         }
-
-        public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
     }
 
     public class GameObject : Object
